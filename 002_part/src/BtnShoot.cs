@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// Shared state that the rest of the game, which is not in this project, sets.
+public class BtnShoot : MonoBehaviour {
+	[System.NonSerialized]
+	public static int stratk;
+}
