@@ -59,7 +59,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			if (scene.Contains(this))
-				foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+				foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
 					PlayerLoop.Call(behaviour, methodName, value);
 		}
 	}
