@@ -167,6 +167,9 @@ public class JobTests
 		Assert.Equal("Got $100", GameInit.MsgTxtB);
 		Assert.Equal(1, Count("Instantiate OpenChest(Clone)"));
 		Assert.Null(GameObject.Find("Chest"));
+		// The engine destroys at the frame's end, so a second player collider may still call in.
+		Program.scene["Chest"].GetComponent<TreChestScript>().OnTriggerStay(Program.scene["Player"].GetComponent<Collider>());
+		Assert.Equal(100, GameInit.Money);
 	}
 
 	[Fact]

@@ -87,7 +87,7 @@ public class TrainManager : MonoBehaviour {
 			SaveLoadScript.playrposx = player.transform.position.x+10;
 			SaveLoadScript.playrposy = player.transform.position.y;
 			SaveLoadScript.playrposz = player.transform.position.z;
-			SaveLoadScript.playrot = player.transform.rotation.y;
+			SaveLoadScript.playrot = player.transform.rotation.eulerAngles.y;
 			player.transform.position = DoorLocation.transform.position;
 			player.transform.rotation = Quaternion.Euler(
 				player.transform.rotation.eulerAngles.x,

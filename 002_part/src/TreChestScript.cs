@@ -13,21 +13,24 @@ public class TreChestScript : MonoBehaviour
 
     public int giveCash;
 
+    bool opened;
+
     /// <summary>
     /// Runs every physics step while the player is inside, so the chest opens on whichever step
     /// sees the shoot flag at 1.
     /// </summary>
     public virtual void OnTriggerStay(Collider other)
     {
-        if (other.tag == "Player" && BtnShoot.stratk == 1)
+        if (other.tag == "Player" && BtnShoot.stratk == 1 && !opened)
         {
+            opened = true;
             GameInit.ShowMsgB = false;
             Object.Instantiate(particle, transform.position, transform.rotation);
             Object.Instantiate(OpenTresurePref, transform.position, transform.rotation);
             GameInit.Money += giveCash;
             GameInit.MsgTxtB = ("Got $" + giveCash);
             GameInit.ShowMsgB = true;
-            // Removing the chest stops later trigger calls from paying again.
+            // Destroy waits for the frame's end; the flag stops the calls before it from paying again.
             Object.Destroy(gameObject);
         }
     }
