@@ -37,8 +37,7 @@ public class FPSWalker : MonoBehaviour
 		}
 		// Gravity accumulates each step: with 20 and a 0.02 s step, y drops by 0.4 per step.
 		moveDirection.y -= gravity * Time.deltaTime;
-		CharacterController component = (CharacterController)this.GetComponent(typeof(CharacterController));
-		CollisionFlags collisionFlags = component.Move(moveDirection * Time.deltaTime);
+		CollisionFlags collisionFlags = GetComponent<CharacterController>().Move(moveDirection * Time.deltaTime);
 		// Grounded for the next step only if this move hit something below.
 		grounded = (collisionFlags & CollisionFlags.Below) != 0;
 	}

@@ -70,8 +70,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 
-		public Component GetComponent(Type type) => gameObject.components.Find(type.IsInstanceOfType);
-
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
