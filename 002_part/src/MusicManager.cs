@@ -22,8 +22,7 @@ public class MusicManager : MonoBehaviour
 	/// </summary>
 	public void LateUpdate ()
 	{
-	bool val = true;
-	if (GameInit.MissionStarted == val)
+	if (GameInit.MissionStarted)
 		{	
 			// Assigning and playing only on a clip change keeps the current track from restarting
 			// every frame.
@@ -34,7 +33,7 @@ public class MusicManager : MonoBehaviour
 			}	
 		}
 
-	else if (GameInit.RaceStarted == val)
+	else if (GameInit.RaceStarted)
 		{	
 			if (myAudio.clip != bmgRace)
 			{
@@ -43,7 +42,7 @@ public class MusicManager : MonoBehaviour
 			}	
 		}
 		
-	else if (TrainManager.missionStarted == val)
+	else if (TrainManager.missionStarted)
 		{		
 			if (myAudio.clip != bmgMission)
 			{
@@ -52,7 +51,7 @@ public class MusicManager : MonoBehaviour
 			}
 		}
 
-		else if (GameInit.inSaloon == val)
+		else if (GameInit.inSaloon)
 		{		
 			if (myAudio.clip != bmgSaloon)
 			{
