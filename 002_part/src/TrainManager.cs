@@ -96,7 +96,7 @@ public class TrainManager : MonoBehaviour {
 			Instantiate(enemySpawner, enemySpawnerPos, Quaternion.identity);
 			exitDoor.SetActive(false);
 			CamSrc.lockCtrls = true;
-			Instantiate(fadeScreen, new Vector3(0,0,0), Quaternion.identity);
+			Instantiate(fadeScreen, Vector3.zero, Quaternion.identity);
 			GameInit.decide = 0;
 			GameInit.MsgTxtB = "Defeat all the <color=red>enemies</color>\non the train";
 			GameInit.ShowMsgB = true;
