@@ -7,12 +7,12 @@ using Xunit;
 // The scripts share static state, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job played through the start's own scene and commands, from an empty store.</summary>
-public class JobTests
+/// <summary>Each feature played through the start's own scene and commands, from an empty store.</summary>
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		PlayerPrefs.DeleteAll();
 		SaveLoadScript.noads = 0;
