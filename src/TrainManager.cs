@@ -57,9 +57,9 @@ public class TrainManager : MonoBehaviour {
 			player = otherObj.gameObject;
 			entered = true;
 			// Disabling the collider and setting entered stop the prompt from retriggering;
-			// cansaveDelay restores both.
+			// retriggerDelay restores both.
 			GetComponent<Collider>().enabled = false;
-			StartCoroutine(cansaveDelay());
+			StartCoroutine(retriggerDelay());
 			StartCoroutine(checkyesno());
 			// The waits in both coroutines use scaled time, so they stall until timeScale is
 			// non-zero again.
@@ -75,7 +75,7 @@ public class TrainManager : MonoBehaviour {
 	}
 	
 	
-	IEnumerator cansaveDelay() {
+	IEnumerator retriggerDelay() {
 		yield return new WaitForSeconds(3);
 		GetComponent<Collider>().enabled = true;
 		entered = false;
